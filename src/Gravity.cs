@@ -1,0 +1,7 @@
+public enum Gravity
+{
+    /// <summary>
+    /// The direction pieces fall; with FallByGravity, new pieces come in from the opposite side.
+    /// </summary>
+    UP, DOWN, LEFT, RIGHT
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class TestingRotateAround : MonoBehaviour {
+
+	private GameObject ltLogo;
+
+	// Use this for initialization
+	void Awake () {
+		
+	}
+	
+	void Start () {
+		ltLogo = GameObject.Find("LeanTweenLogo");
+		// Spins the logo one full turn about the world up axis over one second.
+		LeanTween.rotateAround(ltLogo, Vector3.up, 360f, 1.0f);
+	}
+}
