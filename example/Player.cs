@@ -89,7 +89,7 @@ public static class Player
 
     private static List<MonoBehaviour> Behaviours()
     {
-        return GameObject.scene.Where(gameObject => gameObject.activeInHierarchy).SelectMany(gameObject => gameObject.allComponents.OfType<MonoBehaviour>()).ToList();
+        return GameObject.scene.Where(gameObject => gameObject.activeInHierarchy).SelectMany(gameObject => gameObject.GetComponents<MonoBehaviour>()).ToList();
     }
 
     private static bool Live(MonoBehaviour behaviour)

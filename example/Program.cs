@@ -79,7 +79,7 @@ public static class Program
     {
         foreach (GameObject gameObject in GameObject.scene.Where(gameObject => gameObject.activeInHierarchy).ToList())
         {
-            foreach (MonoBehaviour behaviour in gameObject.allComponents.OfType<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour>())
             {
                 MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public, null, new Type[0], null);
                 if (method != null)

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const int NumberOfPanels = 20;
+    private const int NumberOfPanels = 20;
 
     public static void MainMenu()
     {

@@ -14,11 +14,11 @@ namespace UnityEngine
         public string name;
 
         /// <summary>
-        /// Removes a game object (or a component's object) and its children from the scene at once.
+        /// Removes a game object and its children from the scene at once.
         /// </summary>
         public static void DestroyImmediate(Object obj)
         {
-            GameObject gameObject = obj is Component component ? component.gameObject : obj as GameObject;
+            GameObject gameObject = (GameObject)obj;
             foreach (Transform child in gameObject.transform.children.ToList())
             {
                 DestroyImmediate(child.gameObject);
@@ -29,7 +29,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            (target is Component component ? component.gameObject : (GameObject)target).keptOnLoad = true;
+            ((GameObject)target).keptOnLoad = true;
         }
     }
 
@@ -61,11 +61,6 @@ namespace UnityEngine
             get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        public IEnumerable<Component> allComponents
-        {
-            get { return components; }
-        }
-
         public static GameObject Find(string name)
         {
             return scene.FirstOrDefault(gameObject => gameObject.name == name && gameObject.activeInHierarchy);
@@ -74,6 +69,11 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>() where T : Component
+        {
+            return components.OfType<T>().ToArray();
         }
 
         public T AddComponent<T>() where T : Component, new()
