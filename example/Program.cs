@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    private const string Usage = "commands: click METHOD | drag DX | wait SECONDS | score N | finish | ad EVENT [ARG] | quit";
+    private const string Usage = "commands: click METHOD | drag DX | wait SECONDS | score N | finish | ad EVENT [ARG] | quit (score and finish in a level only)";
 
     public static void Main()
     {
@@ -67,7 +67,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine(Usage + " (score and finish in a level only)");
+                Console.WriteLine(Usage);
                 break;
         }
     }
