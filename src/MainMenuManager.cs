@@ -12,7 +12,6 @@ public class MainMenuManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        coinsLabel.GetComponent<Text>().text = string.Format("{0:n0}", SSGameManager.instance.coins);
         SSSoundManager.instance.init();
         SSGameManager.instance.InitialiseGameData();
         SSAdsManager.instance.Initialise();
@@ -44,6 +43,8 @@ public class MainMenuManager : MonoBehaviour
                 SSGameManager.instance.coins += 5000;
             }
         }
+
+        coinsLabel.GetComponent<Text>().text = string.Format("{0:n0}", SSGameManager.instance.coins);
 
         if (SSSoundManager.instance.isMusicOn())
         {

@@ -34,6 +34,7 @@ public class MainMenuTests
         PlayerPrefs.SetString("PlayedDate", DateTime.Now.AddHours(-25).ToString());
         Game.Restart();
         Assert.Equal(5000, SSGameManager.instance.coins);
+        Assert.Equal("5,000", Game.Text("CoinsLabel"));
         Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PlayedDate"))).TotalMinutes < 1);
 
         Game.Restart();
