@@ -44,12 +44,12 @@ public class SSAsssetManager {
 		}
 	}
 
-	public void LoadTextureForMaterial(Material image, string texture){
+	public void LoadTextureForMaterial(Material material, string texture){
 		if(textureDictionary.ContainsKey(texture)){
-			image.mainTexture = textureDictionary[texture];
+			material.mainTexture = textureDictionary[texture];
 		}else{
 			Texture2D tex = LoadTexture2D(texture);
-			image.mainTexture = tex;
+			material.mainTexture = tex;
 		}
 	}
 	
