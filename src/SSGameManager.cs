@@ -86,7 +86,7 @@ public class SSGameManager {
 	public int getMaxLevel () {
 		int maxIndex = unlockedLevels.FindLastIndex (val => val == true);
 		// Next level after the last unlocked one, capped at index 19; with nothing unlocked this
-		// gives 1.
+		// gives index 0, Level 1.
 		return Mathf.Min (maxIndex + 1, 19);
 	}
 
