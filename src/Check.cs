@@ -1,7 +1,7 @@
+/// <summary>
+/// Covers both the four square-board neighbours and the four diagonal or hexagon ones.
+/// </summary>
 public enum Check
 {
-    /// <summary>
-    /// Covers both the four square-board neighbours and the four diagonal or hexagon ones.
-    /// </summary>
     UP, DOWN, LEFT, RIGHT, TopRight, TopLeft, BottomLeft, BottomRight
 }

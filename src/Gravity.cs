@@ -1,7 +1,7 @@
+/// <summary>
+/// The direction pieces fall; with FallByGravity, new pieces come in from the opposite side.
+/// </summary>
 public enum Gravity
 {
-    /// <summary>
-    /// The direction pieces fall; with FallByGravity, new pieces come in from the opposite side.
-    /// </summary>
     UP, DOWN, LEFT, RIGHT
 }

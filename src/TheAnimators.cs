@@ -3,11 +3,11 @@ using UnityEngine;
 /// <summary>
 /// Enumeration of the supported animation types.
 /// </summary>
+/// <remarks>
+/// The int values follow declaration order, so inserting members shifts every value after them.
+/// </remarks>
 public enum animType : int
 {
-	/// <summary>
-	/// The int values follow declaration order, so inserting members shifts every value after them.
-	/// </summary>
 	GLOBALDESTROY,
 	NOMOREMOVES,
 	ARROWH,
@@ -27,10 +27,10 @@ public enum animType : int
 	TREASURECOLLECTED
 };
 
+/// <summary>
+/// The int values follow declaration order, so reordering changes the stored numbers.
+/// </summary>
 public enum soundButtonType : int {
-	/// <summary>
-	/// The int values follow declaration order, so reordering changes the stored numbers.
-	/// </summary>
 	FX_ON,
 	FX_OFF,
 	MUSIC_ON,
